@@ -20,7 +20,7 @@ namespace UnityEngine
         internal static bool Live(GameObject g) =>
             !g.destroyed && g.activeSelf && (g.transform.parent == null || Live(g.transform.parent.gameObject));
 
-        internal static IEnumerable<GameObject> LiveObjects() => objects.Where(Live).ToList();
+        internal static IEnumerable<GameObject> LiveObjects() => objects.Where(Live);
 
         /// <summary>HOST: runs one frame of dt seconds: Start on scripts not yet started, Update on
         /// each, then the due Invokes and coroutines.</summary>
