@@ -24,8 +24,8 @@ public class BackGround : MonoBehaviour
     {
         float distanceToMove = cam.transform.position.x * parallaxEffect;
 
-        // Camera at x 10 with parallaxEffect 0.3 puts the layer 3 units right of its start; z
-        // becomes 0.
-        transform.position = new Vector3(xPosition + distanceToMove, transform.position.y);
+        // Camera at x 10 with parallaxEffect 0.3 puts the layer 3 units right of its start; y and
+        // z stay.
+        transform.position = new Vector3(xPosition + distanceToMove, transform.position.y, transform.position.z);
     }
 }

@@ -9,7 +9,7 @@ public class MenuParallax : MonoBehaviour
     public float offsetMultiplier = 1f;
     public float smoothTime =0.3f;
 
-    private Vector2 startPosition;
+    private Vector3 startPosition;
     private Vector3 velocity;
 
     void Start()
@@ -23,6 +23,6 @@ public class MenuParallax : MonoBehaviour
         Vector2 offset = Camera.main.ScreenToViewportPoint(Input.mousePosition);
         // Mouse at the top right with multiplier 2 eases the layer 2 units up and right of its
         // start over about smoothTime.
-        transform.position = Vector3.SmoothDamp(transform.position, startPosition + (offset * offsetMultiplier), ref velocity, smoothTime);
+        transform.position = Vector3.SmoothDamp(transform.position, startPosition + (Vector3)(offset * offsetMultiplier), ref velocity, smoothTime);
     }
 }

@@ -40,14 +40,15 @@ public class PlayerController2 : MonoBehaviour
         {
             return _isGrounded;
         }
-        // Resets jumpCount only on the change from airborne to grounded, not every grounded frame.
+        // Resets jumpCount only on the change from airborne to grounded, not every grounded frame,
+        // and not while still rising from a jump over the floor.
         private set
         {
             // 如果此时值位true，但是之前你在跳跃的时候实际上是false,也就是你是从空中落下，同时按下跳跃的话，就会把跳跃次数重置空
             if (!_isGrounded)
             {
                 // 如果现在的人物位于地面时，跳跃次数归零
-                if (value)
+                if (value && rb2.velocity.y <= 0)
                 {
                     jumpCount = 0;
                 }
