@@ -19,30 +19,30 @@ public class Lift1 : MonoBehaviour
 
     public bool isPlayerInTrigger1 = false;
 
-    private Lift2 Lift2;
+    private Lift2 otherLift;
 
     void Start()
     {
         originalYPosition1 = lift1.transform.position.y;
         // Takes the first Lift2 in the scene; with several pairs they may be paired wrongly.
-        this.Lift2 = FindObjectOfType<Lift2>();
+        otherLift = FindObjectOfType<Lift2>();
     }
 
-    public void Liftmovement1()
+    public void LowerLift1()
     {
         float newYPosition1 = Mathf.MoveTowards(lift1.transform.position.y, moveDistance1, moveSpeed1 * Time.deltaTime);
         lift1.transform.position = new Vector3(lift1.transform.position.x, newYPosition1, lift1.transform.position.z);
         Debug.Log("1");
     }
 
-    public void Liftmovement4()
+    public void RaiseLift2()
     {
         float newYPosition2 = Mathf.MoveTowards(lift2.transform.position.y, moveDistance2, moveSpeed2 * Time.deltaTime);
         lift2.transform.position = new Vector3(lift2.transform.position.x, newYPosition2, lift2.transform.position.z);
         Debug.Log("4");
     }
 
-    public void Liftmovement5()
+    public void ReturnLift1()
     {
         // Returns using moveSpeed2, not moveSpeed1.
         float newYPosition1 = Mathf.MoveTowards(lift1.transform.position.y, originalYPosition1, moveSpeed2 * Time.deltaTime);
@@ -52,14 +52,14 @@ public class Lift1 : MonoBehaviour
 
     public void Update() {
         //如果两个trigger都有且只有一个被触发，则执行上升
-        if(isPlayerInTrigger1 && !this.Lift2.isPlayerInTrigger2){
-        Liftmovement1();
-        Liftmovement4();
+        if(isPlayerInTrigger1 && !otherLift.isPlayerInTrigger2){
+        LowerLift1();
+        RaiseLift2();
         }
         // Both empty or both occupied: each script returns only its own lift to its start height.
-        if(!isPlayerInTrigger1 && !this.Lift2.isPlayerInTrigger2
-            || this.Lift2.isPlayerInTrigger2 && isPlayerInTrigger1){
-            Liftmovement5();
+        if(!isPlayerInTrigger1 && !otherLift.isPlayerInTrigger2
+            || otherLift.isPlayerInTrigger2 && isPlayerInTrigger1){
+            ReturnLift1();
         }
     }
             

@@ -8,7 +8,7 @@ public class Lift2 : MonoBehaviour
     public GameObject lift1;
     public GameObject lift2;
 
-    private Lift1 Lift1;
+    private Lift1 otherLift;
     
     /// <summary>
     /// Used as an absolute world y target in MoveTowards, not an offset from the start.
@@ -26,23 +26,23 @@ public class Lift2 : MonoBehaviour
     {
         originalYPosition2 = lift2.transform.position.y;
         // Takes the first Lift1 in the scene; with several pairs they may be paired wrongly.
-        this.Lift1 = FindObjectOfType<Lift1>();
+        otherLift = FindObjectOfType<Lift1>();
     }
 
-    public void Liftmovement3()
+    public void RaiseLift1()
     {
         // Uses moveDistance2, the up target, so lift1 rises while lift2 sinks.
         float newYPosition1 = Mathf.MoveTowards(lift1.transform.position.y, moveDistance2, moveSpeed2 * Time.deltaTime);
         lift1.transform.position = new Vector3(lift1.transform.position.x, newYPosition1, lift1.transform.position.z);
     }
 
-    public void Liftmovement2()
+    public void LowerLift2()
     {
         float newYPosition2 = Mathf.MoveTowards(lift2.transform.position.y, moveDistance1, moveSpeed1 * Time.deltaTime);
         lift2.transform.position = new Vector3(lift2.transform.position.x, newYPosition2, lift2.transform.position.z);
     }
 
-    public void Liftmovement6()
+    public void ReturnLift2()
     {
         // Returns using moveSpeed2, not moveSpeed1.
         float newYPosition2 = Mathf.MoveTowards(lift2.transform.position.y, originalYPosition2, moveSpeed2 * Time.deltaTime);
@@ -52,15 +52,15 @@ public class Lift2 : MonoBehaviour
 
     public void Update() {
         // Lift1 handles its own single-occupied case, so only one side drives the pair at a time.
-        if(isPlayerInTrigger2 && !this.Lift1.isPlayerInTrigger1){
-        Liftmovement3();
-        Liftmovement2();
+        if(isPlayerInTrigger2 && !otherLift.isPlayerInTrigger1){
+        RaiseLift1();
+        LowerLift2();
         }
 
         // && binds before ||, so this reads as (neither occupied) or (both occupied).
-        if(!isPlayerInTrigger2 && !this.Lift1.isPlayerInTrigger1
-            || this.Lift1.isPlayerInTrigger1 && isPlayerInTrigger2){
-            Liftmovement6();
+        if(!isPlayerInTrigger2 && !otherLift.isPlayerInTrigger1
+            || otherLift.isPlayerInTrigger1 && isPlayerInTrigger2){
+            ReturnLift2();
         }
     }
     
