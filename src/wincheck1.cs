@@ -9,8 +9,8 @@ using UnityEngine.UI;
 public class wincheck1 : MonoBehaviour
 {
     public Collider2D WinCheck;
-    private bool isInsideWinCheck1 = false;
-    private bool isInsideWinCheck2 = false;
+    private bool isPlayer1Inside = false;
+    private bool isPlayer2Inside = false;
 
     public GameObject Player1;
     public GameObject Player2;
@@ -20,7 +20,7 @@ public class wincheck1 : MonoBehaviour
 
         // Checked every frame, so the load happens on the first frame after the second player
         // enters.
-        if (isInsideWinCheck1  && isInsideWinCheck2 )
+        if (isPlayer1Inside  && isPlayer2Inside )
         {
             SceneManager.LoadScene(3);
         }
@@ -30,11 +30,11 @@ public class wincheck1 : MonoBehaviour
     {
         if (other.gameObject == Player1)
         {
-            isInsideWinCheck1 = true;
+            isPlayer1Inside = true;
         }
         if (other.gameObject == Player2)
         {
-            isInsideWinCheck2 = true;
+            isPlayer2Inside = true;
         }
     
       
@@ -47,11 +47,11 @@ public class wincheck1 : MonoBehaviour
     {
         if (other.gameObject == Player1)
         {
-            isInsideWinCheck1 = false;
+            isPlayer1Inside = false;
         }
         if (other.gameObject == Player2)
         {
-            isInsideWinCheck2 = false;
+            isPlayer2Inside = false;
         }
     }
 

@@ -8,8 +8,8 @@ using UnityEngine.UI;
 public class wincheck2 : MonoBehaviour
 {
     public Collider2D WinCheck;
-    private bool isInsideWinCheck1 = false;
-    private bool isInsideWinCheck2 = false;
+    private bool isPlayer1Inside = false;
+    private bool isPlayer2Inside = false;
 
     public GameObject Player1;
     public GameObject Player2;
@@ -18,7 +18,7 @@ public class wincheck2 : MonoBehaviour
     {
 
         // Both flags must be set in the same frame; one player alone never triggers the load.
-        if (isInsideWinCheck1  && isInsideWinCheck2 )
+        if (isPlayer1Inside  && isPlayer2Inside )
         {
             SceneManager.LoadScene(5);
         }
@@ -28,11 +28,11 @@ public class wincheck2 : MonoBehaviour
     {
         if (other.gameObject == Player1)
         {
-            isInsideWinCheck1 = true;
+            isPlayer1Inside = true;
         }
         if (other.gameObject == Player2)
         {
-            isInsideWinCheck2 = true;
+            isPlayer2Inside = true;
         }
     
       
@@ -45,11 +45,11 @@ public class wincheck2 : MonoBehaviour
     {
         if (other.gameObject == Player1)
         {
-            isInsideWinCheck1 = false;
+            isPlayer1Inside = false;
         }
         if (other.gameObject == Player2)
         {
-            isInsideWinCheck2 = false;
+            isPlayer2Inside = false;
         }
     }
 
